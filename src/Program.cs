@@ -21,9 +21,12 @@ class Program
         string Username = "api.user@mail.example";
         string Password = "<PASSWORD>";
 
+        // Where both attempts sign in
+        var serviceUrl = Environment.GetEnvironmentVariable("SIGNING_SERVICE_URL") ?? "https://flow.signflow.co.za";
+
         // Initializing the SigniFlow Nuget Api
         var config = new Configuration();
-        config.BasePath = "https://flow.signflow.co.za/api/signflowapiservicerest.svc";
+        config.BasePath = $"{serviceUrl}/api/signflowapiservicerest.svc";
         var APIInstance = new AuthenticationApi(config);
 
         // Making a request with the nugetpackage
@@ -48,9 +51,9 @@ class Program
 
 
         // Making the same request with no use of SigniFlow nugetpackage
-        Console.WriteLine($"Hitting https://flow.signflow.co.za/API/SignFlowAPIServiceRest.svc/Login with Username:{Username} using plain HttpClient...");
+        Console.WriteLine($"Hitting {serviceUrl}/API/SignFlowAPIServiceRest.svc/Login with Username:{Username} using plain HttpClient...");
         var client = new HttpClient();
-        var request = new HttpRequestMessage(HttpMethod.Post, "https://flow.signflow.co.za/API/SignFlowAPIServiceRest.svc/Login");
+        var request = new HttpRequestMessage(HttpMethod.Post, $"{serviceUrl}/API/SignFlowAPIServiceRest.svc/Login");
         // This JSON body does not read the Username and Password variables, so its values must be
         // kept in step with them by hand.
         var content = new StringContent("{\r\n    \"PasswordField\":\"<PASSWORD>\",\r\n    \"UserNameField\":\"api.user@mail.example\"\r\n}", null, "application/json");
